@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography.Xml;
+using System.Xml;
+using System.Windows.Forms;
+
+namespace MUValidarAssinaturaCTe
+{
+    [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
+    [System.Runtime.InteropServices.GuidAttribute("E2F1ED7C-8D65-45AD-BEFE-FE1EC37CB93F")]
+    [System.Runtime.InteropServices.ProgId("MUValidarAssinaturaCTe")]
+    public class MUValidarAssinaturaCTe : IMUValidarAssinaturaCTe
+    {
+        public bool ValidarAssinaturaDigCTe(string fileCTe)
+        {
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.PreserveWhitespace = true;
+            xDoc.XmlResolver = null;
+            try
+            {
+                xDoc.Load(fileCTe);
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show("Não foi possivel ler o arquivo." + exc.Message);
+                return false;
+            }
+
+            if (xDoc.GetElementsByTagName("CTe").Count != 0)
+            {
+                return (CheckSignatureCTe(xDoc.GetElementsByTagName("CTe")));
+            }
+            else
+            {
+                MessageBox.Show("A tag 'CTe' não foi encontrada no XML.");
+                return false;
+            }
+
+
+        }
+
+        /// <summary>
+        /// Método para extrair assinatura eletrônica de um XML e validar as mesmas .
+        /// </summary>
+        /// <param name="tagVal">Lista de nós da tag a ser validada ex: CTe</param>
+        /// <returns>Retorna boolean se a assinatura é válida retorna True se não False.</returns>
+        private static bool CheckSignatureCTe(XmlNodeList tagVal)
+        {
+            XmlNodeList nodeList;
+            nodeList = tagVal;
+            string xmlString = nodeList[0].OuterXml.ToString();
+            XmlDocument doc = new XmlDocument();
+            doc.PreserveWhitespace = true;
+            doc.LoadXml(xmlString);
+
+            SignedXml signedXml = new SignedXml(doc);
+            XmlNodeList nodeListSignature = doc.GetElementsByTagName("Signature");
+            signedXml.LoadXml((XmlElement)nodeListSignature[0]);
+
+            System.Collections.IEnumerator enumerator = signedXml.KeyInfo.GetEnumerator();
+            enumerator.MoveNext();
+            KeyInfoX509Data x509Data = (KeyInfoX509Data)enumerator.Current;
+            System.Security.Cryptography.X509Certificates.X509Certificate2 x509cert = (System.Security.Cryptography.X509Certificates.X509Certificate2)x509Data.Certificates[0];
+            bool result = signedXml.CheckSignature(x509cert.PublicKey.Key);
+            if (result == true)
+            {
+                return true;
+            }
+
+                return false;
+        }
+    }
+}
