@@ -331,6 +331,7 @@ namespace SetupERPGalraroFramework
                 File.Delete(originalZipPath);
 
                 string[] files = Directory.GetFiles(extractPath);
+                Directory.CreateDirectory(AplicativoBaixado.DiretorioAplicativo);
 
                 foreach (var file in files)
                 {
@@ -424,6 +425,7 @@ namespace SetupERPGalraroFramework
             try
             {
                 List<Task> TarefasDownload = new List<Task>();
+                Directory.CreateDirectory("temp\\");
 
                 foreach (var app in ListaAplicativos)
                 {
