@@ -47,8 +47,8 @@ def b_varchar(texto):
     return bytes([len(texto)]) + texto.encode("utf-16-le")
 
 
-def done(status, linhas=0):
-    return b"\xfd" + struct.pack("<HHQ", status, 0xC1, linhas)
+def done(status, total=0):
+    return b"\xfd" + struct.pack("<HHQ", status, 0xC1, total)
 
 
 def resultado(cursor):

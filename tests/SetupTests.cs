@@ -57,7 +57,6 @@ namespace Tests
                 RedirectStandardError = true
             };
             var processo = Process.Start(inicio);
-            processo.ErrorDataReceived += (s, e) => { };
             processo.BeginErrorReadLine();
             servidores.Add(processo);
             return processo.StandardOutput.ReadLine();
