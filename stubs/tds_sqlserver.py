@@ -14,7 +14,7 @@ def sem_acento(texto):
     return "".join(c for c in unicodedata.normalize("NFKD", texto) if not unicodedata.combining(c)).casefold()
 
 
-def like(padrao, valor, escape=None):
+def like(padrao, valor):
     # SQL Server's default collation: LIKE ignores case and accents.
     if padrao is None or valor is None:
         return None
@@ -29,7 +29,6 @@ def charindex(procurado, texto):
 def banco():
     db = sqlite3.connect(":memory:")
     db.create_function("like", 2, like)
-    db.create_function("like", 3, like)
     db.create_function("CHARINDEX", 2, charindex)
     db.execute("CREATE TABLE SESSAOAPLICATIVO (EXECUTAVEL TEXT, INICIO TEXT)")
     db.executemany("INSERT INTO SESSAOAPLICATIVO (EXECUTAVEL, INICIO) VALUES (?, datetime('now', 'localtime', ?))",
@@ -85,7 +84,7 @@ class Sessao(socketserver.BaseRequestHandler):
         return dados
 
     def mensagem(self):
-        tipo, dados = None, b""
+        dados = b""
         while True:
             tipo, status, tamanho = struct.unpack(">BBH", self.ler(8)[:4])
             dados += self.ler(tamanho - 8)
@@ -97,8 +96,6 @@ class Sessao(socketserver.BaseRequestHandler):
             parte = dados[i:i + 4088]
             fim = 1 if i + 4088 >= len(dados) else 0
             self.request.sendall(struct.pack(">BBHHBB", 0x04, fim, len(parte) + 8, 0, 1, 0) + parte)
-        if not dados:
-            self.request.sendall(struct.pack(">BBHHBB", 0x04, 1, 8, 0, 1, 0))
 
     def handle(self):
         db = banco()
