@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -9,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class ValidarAssinaturaCTeTests
+    public class ValidarAssinaturaCTeTests : IDisposable
     {
         const string CTe =
             "<cteProc xmlns=\"http://www.portalfiscal.inf.br/cte\" versao=\"3.00\">" +
@@ -20,11 +21,29 @@ namespace Tests
 
         static string PastaTestes([CallerFilePath] string arquivo = "") => Path.GetDirectoryName(arquivo);
 
+        // certificado-confiavel-teste.pfx (self-signed, not a CA) is trusted in the user's root store
+        // during each test; certificado-teste.pfx (self-signed) is never trusted.
+        readonly X509Certificate2 confiavel = new X509Certificate2(
+            new X509Certificate2(Path.Combine(PastaTestes(), "certificado-confiavel-teste.pfx"), "teste").Export(X509ContentType.Cert));
+
+        public ValidarAssinaturaCTeTests() => ArmazemRaiz(store => store.Add(confiavel));
+
+        public void Dispose() => ArmazemRaiz(store => store.Remove(confiavel));
+
+        static void ArmazemRaiz(Action<X509Store> acao)
+        {
+            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+            {
+                store.Open(OpenFlags.ReadWrite);
+                acao(store);
+            }
+        }
+
         // Signs infCte as a CTe is signed (enveloped, C14N, RSA-SHA1, X509 certificate in KeyInfo)
         // and writes the file.
-        static string CTeAssinado(string nome)
+        static string CTeAssinado(string nome, string pfx = "certificado-confiavel-teste.pfx")
         {
-            var certificado = new X509Certificate2(Path.Combine(PastaTestes(), "certificado-teste.pfx"), "teste", X509KeyStorageFlags.Exportable);
+            var certificado = new X509Certificate2(Path.Combine(PastaTestes(), pfx), "teste", X509KeyStorageFlags.Exportable);
             var doc = new XmlDocument { PreserveWhitespace = true };
             doc.LoadXml(CTe);
             var cte = (XmlElement)doc.GetElementsByTagName("CTe")[0];
@@ -71,6 +90,30 @@ namespace Tests
             valor.InnerText = new string(bytes);
             doc.Save(assinatura);
             Assert.False(validador.ValidarAssinaturaDigCTe(assinatura));
+        }
+
+        [Fact]
+        public void CertificadoAutoassinadoEInvalido()
+        {
+            IMUValidarAssinaturaCTe validador = new MUValidarAssinaturaCTe.MUValidarAssinaturaCTe();
+            Assert.False(validador.ValidarAssinaturaDigCTe(CTeAssinado("cte-autoassinado", "certificado-teste.pfx")));
+        }
+
+        [Fact]
+        public void SemAssinaturaOuSemCertificadoEInvalido()
+        {
+            IMUValidarAssinaturaCTe validador = new MUValidarAssinaturaCTe.MUValidarAssinaturaCTe();
+
+            foreach (string tag in new[] { "Signature", "KeyInfo" })
+            {
+                string caminho = CTeAssinado("cte-sem-" + tag);
+                var doc = new XmlDocument { PreserveWhitespace = true };
+                doc.Load(caminho);
+                var no = doc.GetElementsByTagName(tag)[0];
+                no.ParentNode.RemoveChild(no);
+                doc.Save(caminho);
+                Assert.False(validador.ValidarAssinaturaDigCTe(caminho));
+            }
         }
     }
 }

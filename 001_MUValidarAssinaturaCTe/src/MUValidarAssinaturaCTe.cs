@@ -55,13 +55,20 @@ namespace MUValidarAssinaturaCTe
 
             SignedXml signedXml = new SignedXml(doc);
             XmlNodeList nodeListSignature = doc.GetElementsByTagName("Signature");
+            if (nodeListSignature.Count == 0)
+            {
+                return false;
+            }
             signedXml.LoadXml((XmlElement)nodeListSignature[0]);
 
             System.Collections.IEnumerator enumerator = signedXml.KeyInfo.GetEnumerator();
-            enumerator.MoveNext();
-            KeyInfoX509Data x509Data = (KeyInfoX509Data)enumerator.Current;
+            KeyInfoX509Data x509Data = enumerator.MoveNext() ? enumerator.Current as KeyInfoX509Data : null;
+            if (x509Data == null || x509Data.Certificates == null || x509Data.Certificates.Count == 0)
+            {
+                return false;
+            }
             System.Security.Cryptography.X509Certificates.X509Certificate2 x509cert = (System.Security.Cryptography.X509Certificates.X509Certificate2)x509Data.Certificates[0];
-            bool result = signedXml.CheckSignature(x509cert.PublicKey.Key);
+            bool result = signedXml.CheckSignature(x509cert, false);
             if (result == true)
             {
                 return true;
