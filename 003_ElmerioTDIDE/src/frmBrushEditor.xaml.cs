@@ -85,8 +85,10 @@ namespace Elmerio.TD.IDE
             }
             
 
-            // Set the Transparent checkbox to unchecked
+            // Set the Transparent checkbox to unchecked, keeping the picked colour
+            mRGBChangedByCode = true;
             chkTransparent.IsChecked = false;
+            mRGBChangedByCode = false;
         }
 
         private void ARGBColorChanged(object sender, TextChangedEventArgs e)
@@ -101,8 +103,10 @@ namespace Elmerio.TD.IDE
             {
                 if ((newValue >= 0) && (newValue <= 255))
                 {
-                    // Set the Transparent checkbox to unchecked
+                    // Set the Transparent checkbox to unchecked, keeping the typed value
+                    mRGBChangedByCode = true;
                     chkTransparent.IsChecked = false;
+                    mRGBChangedByCode = false;
 
                     // Set the currently selected gradient stop's color
                     if ((mBrushType == BrushType.LinearGradient) || (mBrushType == BrushType.RadialGradient))
@@ -197,14 +201,14 @@ namespace Elmerio.TD.IDE
             mGradientCenter.Y = Math.Round(newCenter.Y / frColorTest.Height, 2);
 
             // In linear mode the centre is the point the gradient line turns around; in radial
-            // mode it is the point written out as GradientOrigin on save.
+            // mode it is the GradientOrigin that the preview shows and the save writes out.
             if (mBrushType == BrushType.LinearGradient)
             {
                 CalculateLinearGradientLine();
             }
             else if (mBrushType == BrushType.RadialGradient)
             {
-                (mBrush as RadialGradientBrush).Center = mGradientCenter;
+                (mBrush as RadialGradientBrush).GradientOrigin = mGradientCenter;
             }
         }
 
@@ -252,6 +256,9 @@ namespace Elmerio.TD.IDE
 
         private void chkTransparent_Unchecked(object sender, RoutedEventArgs e)
         {
+            // A picked or typed colour unchecks the box by code and stays
+            if (mRGBChangedByCode) return;
+
             // Set the color to white
             SetARGBValues(Colors.White);
 
@@ -270,8 +277,8 @@ namespace Elmerio.TD.IDE
  
         /// <summary>
         /// Loads a brush from XAML text: the first element picks the mode and its attributes and
-        /// child GradientStop elements fill the fields. Any parse failure is caught below, and
-        /// fields set before the failure keep their new values.
+        /// child GradientStop elements fill the fields. Any parse failure is caught below,
+        /// fields set before the failure keep their new values and the editor opens in linear mode.
         /// </summary>
         private void InitializeBrushData(string xaml)
         {
@@ -446,6 +453,9 @@ namespace Elmerio.TD.IDE
             catch (Exception e)
             {
                 MessageBox.Show(e.Message, "Misformed XAML error");
+                // The mode switch at the end was not reached: go back to the Linear mode that the
+                // checked button shows, so the brush, its type and the preview agree.
+                SwitchToLinearGradientMode();
             }
 
             xDoc = null;
@@ -792,8 +802,8 @@ namespace Elmerio.TD.IDE
                 (mBrush as RadialGradientBrush).GradientStops.Add(entry.Gradient);
             }
 
-            // Set the center, x, & y radius
-            (mBrush as RadialGradientBrush).Center = mGradientCenter;
+            // Set the origin, x, & y radius
+            (mBrush as RadialGradientBrush).GradientOrigin = mGradientCenter;
             (mBrush as RadialGradientBrush).RadiusX = mGradientRadiusX;
             (mBrush as RadialGradientBrush).RadiusY = mGradientRadiusY;
 
