@@ -1,14 +1,15 @@
 using System;
-using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Xml;
 using System.Windows.Forms;
 
 namespace MUValidarAssinaturaCTe
 {
-    [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    [System.Runtime.InteropServices.GuidAttribute("E2F1ED7C-8D65-45AD-BEFE-FE1EC37CB93F")]
-    [System.Runtime.InteropServices.ProgId("MUValidarAssinaturaCTe")]
+    [ClassInterface(ClassInterfaceType.None)]
+    [Guid("E2F1ED7C-8D65-45AD-BEFE-FE1EC37CB93F")]
+    [ProgId("MUValidarAssinaturaCTe")]
     public class MUValidarAssinaturaCTe : IMUValidarAssinaturaCTe
     {
         public bool ValidarAssinaturaDigCTe(string fileCTe)
@@ -28,7 +29,7 @@ namespace MUValidarAssinaturaCTe
 
             if (xDoc.GetElementsByTagName("CTe").Count != 0)
             {
-                return (CheckSignatureCTe(xDoc.GetElementsByTagName("CTe")));
+                return CheckSignatureCTe(xDoc.GetElementsByTagName("CTe"));
             }
             else
             {
@@ -46,9 +47,7 @@ namespace MUValidarAssinaturaCTe
         /// <returns>Retorna boolean se a assinatura é válida retorna True se não False.</returns>
         private static bool CheckSignatureCTe(XmlNodeList tagVal)
         {
-            XmlNodeList nodeList;
-            nodeList = tagVal;
-            string xmlString = nodeList[0].OuterXml.ToString();
+            string xmlString = tagVal[0].OuterXml;
             XmlDocument doc = new XmlDocument();
             doc.PreserveWhitespace = true;
             doc.LoadXml(xmlString);
@@ -67,14 +66,8 @@ namespace MUValidarAssinaturaCTe
             {
                 return false;
             }
-            System.Security.Cryptography.X509Certificates.X509Certificate2 x509cert = (System.Security.Cryptography.X509Certificates.X509Certificate2)x509Data.Certificates[0];
-            bool result = signedXml.CheckSignature(x509cert, false);
-            if (result == true)
-            {
-                return true;
-            }
-
-                return false;
+            X509Certificate2 x509cert = (X509Certificate2)x509Data.Certificates[0];
+            return signedXml.CheckSignature(x509cert, false);
         }
     }
 }
