@@ -46,7 +46,7 @@ namespace SetupERPGalraroFramework
             lbVersaoInstalacao = new Label();
             lbVersaoAtual = new Label();
             lbAplicativo = new Label();
-            gbMasterEn = new GroupBox();
+            gbAplicativos = new GroupBox();
             btMarcarTodos = new Button();
             lbSrvcusto = new Label();
             cbSrvcusto = new ComboBox();
@@ -113,7 +113,7 @@ namespace SetupERPGalraroFramework
             PainelEsquerda.SuspendLayout();
             PainelDireita.SuspendLayout();
             gbStatus.SuspendLayout();
-            gbMasterEn.SuspendLayout();
+            gbAplicativos.SuspendLayout();
             SuspendLayout();
             // 
             // pbLogo
@@ -144,7 +144,7 @@ namespace SetupERPGalraroFramework
             btConcluido.TabIndex = 3;
             btConcluido.Text = "Concluído";
             btConcluido.UseVisualStyleBackColor = true;
-            btConcluido.Click += btProximo_Click;
+            btConcluido.Click += btConcluido_Click;
             // 
             // btCancelar
             // 
@@ -175,7 +175,7 @@ namespace SetupERPGalraroFramework
             PainelDireita.Controls.Add(lbVersaoInstalacao);
             PainelDireita.Controls.Add(lbVersaoAtual);
             PainelDireita.Controls.Add(lbAplicativo);
-            PainelDireita.Controls.Add(gbMasterEn);
+            PainelDireita.Controls.Add(gbAplicativos);
             PainelDireita.Controls.Add(lbDescricao);
             PainelDireita.Location = new Point(178, 0);
             PainelDireita.Name = "PainelDireita";
@@ -258,74 +258,74 @@ namespace SetupERPGalraroFramework
             lbAplicativo.TabIndex = 7;
             lbAplicativo.Text = "Aplicativo";
             // 
-            // gbMasterEn
+            // gbAplicativos
             // 
-            gbMasterEn.Controls.Add(btMarcarTodos);
-            gbMasterEn.Controls.Add(lbSrvcusto);
-            gbMasterEn.Controls.Add(cbSrvcusto);
-            gbMasterEn.Controls.Add(tbSrvcusto);
-            gbMasterEn.Controls.Add(pbSrvcusto);
-            gbMasterEn.Controls.Add(ckbSrvcusto);
-            gbMasterEn.Controls.Add(lbAbswproj);
-            gbMasterEn.Controls.Add(cbAbswproj);
-            gbMasterEn.Controls.Add(tbAbswproj);
-            gbMasterEn.Controls.Add(pbAbswproj);
-            gbMasterEn.Controls.Add(ckbAbswproj);
-            gbMasterEn.Controls.Add(lbDevolucao);
-            gbMasterEn.Controls.Add(cbDevolucao);
-            gbMasterEn.Controls.Add(tbDevolucao);
-            gbMasterEn.Controls.Add(pbDevolucao);
-            gbMasterEn.Controls.Add(ckbDevolucao);
-            gbMasterEn.Controls.Add(lbTradfcx);
-            gbMasterEn.Controls.Add(cbTradfcx);
-            gbMasterEn.Controls.Add(tbTradfcx);
-            gbMasterEn.Controls.Add(pbTradfcx);
-            gbMasterEn.Controls.Add(ckbTradfcx);
-            gbMasterEn.Controls.Add(lbCompras);
-            gbMasterEn.Controls.Add(cbCompras);
-            gbMasterEn.Controls.Add(tbCompras);
-            gbMasterEn.Controls.Add(pbCompras);
-            gbMasterEn.Controls.Add(ckbCompras);
-            gbMasterEn.Controls.Add(lbExpedicao);
-            gbMasterEn.Controls.Add(cbExpedicao);
-            gbMasterEn.Controls.Add(tbExpedicao);
-            gbMasterEn.Controls.Add(pbExpedicao);
-            gbMasterEn.Controls.Add(ckbExpedicao);
-            gbMasterEn.Controls.Add(lbECF);
-            gbMasterEn.Controls.Add(cbECF);
-            gbMasterEn.Controls.Add(tbECF);
-            gbMasterEn.Controls.Add(pbECF);
-            gbMasterEn.Controls.Add(ckbECF);
-            gbMasterEn.Controls.Add(lbCrediario);
-            gbMasterEn.Controls.Add(cbCrediario);
-            gbMasterEn.Controls.Add(tbCrediario);
-            gbMasterEn.Controls.Add(pbCrediario);
-            gbMasterEn.Controls.Add(ckbCrediario);
-            gbMasterEn.Controls.Add(lbCheckout);
-            gbMasterEn.Controls.Add(cbCheckout);
-            gbMasterEn.Controls.Add(tbCheckout);
-            gbMasterEn.Controls.Add(pbCheckout);
-            gbMasterEn.Controls.Add(ckbCheckout);
-            gbMasterEn.Controls.Add(lbSiswproj);
-            gbMasterEn.Controls.Add(cbSiswproj);
-            gbMasterEn.Controls.Add(tbSiswproj);
-            gbMasterEn.Controls.Add(pbSiswproj);
-            gbMasterEn.Controls.Add(ckbSiswproj);
-            gbMasterEn.Controls.Add(lbTradewin);
-            gbMasterEn.Controls.Add(lbMasterEn);
-            gbMasterEn.Controls.Add(cbTradewinInstalacao);
-            gbMasterEn.Controls.Add(tbTradewinAtual);
-            gbMasterEn.Controls.Add(pbTradewin);
-            gbMasterEn.Controls.Add(ckbTradewin);
-            gbMasterEn.Controls.Add(cbMasterenInstalacao);
-            gbMasterEn.Controls.Add(tbMasterenAtual);
-            gbMasterEn.Controls.Add(pbMasterEn);
-            gbMasterEn.Controls.Add(ckbMasterEn);
-            gbMasterEn.Location = new Point(12, 63);
-            gbMasterEn.Name = "gbMasterEn";
-            gbMasterEn.Size = new Size(617, 374);
-            gbMasterEn.TabIndex = 6;
-            gbMasterEn.TabStop = false;
+            gbAplicativos.Controls.Add(btMarcarTodos);
+            gbAplicativos.Controls.Add(lbSrvcusto);
+            gbAplicativos.Controls.Add(cbSrvcusto);
+            gbAplicativos.Controls.Add(tbSrvcusto);
+            gbAplicativos.Controls.Add(pbSrvcusto);
+            gbAplicativos.Controls.Add(ckbSrvcusto);
+            gbAplicativos.Controls.Add(lbAbswproj);
+            gbAplicativos.Controls.Add(cbAbswproj);
+            gbAplicativos.Controls.Add(tbAbswproj);
+            gbAplicativos.Controls.Add(pbAbswproj);
+            gbAplicativos.Controls.Add(ckbAbswproj);
+            gbAplicativos.Controls.Add(lbDevolucao);
+            gbAplicativos.Controls.Add(cbDevolucao);
+            gbAplicativos.Controls.Add(tbDevolucao);
+            gbAplicativos.Controls.Add(pbDevolucao);
+            gbAplicativos.Controls.Add(ckbDevolucao);
+            gbAplicativos.Controls.Add(lbTradfcx);
+            gbAplicativos.Controls.Add(cbTradfcx);
+            gbAplicativos.Controls.Add(tbTradfcx);
+            gbAplicativos.Controls.Add(pbTradfcx);
+            gbAplicativos.Controls.Add(ckbTradfcx);
+            gbAplicativos.Controls.Add(lbCompras);
+            gbAplicativos.Controls.Add(cbCompras);
+            gbAplicativos.Controls.Add(tbCompras);
+            gbAplicativos.Controls.Add(pbCompras);
+            gbAplicativos.Controls.Add(ckbCompras);
+            gbAplicativos.Controls.Add(lbExpedicao);
+            gbAplicativos.Controls.Add(cbExpedicao);
+            gbAplicativos.Controls.Add(tbExpedicao);
+            gbAplicativos.Controls.Add(pbExpedicao);
+            gbAplicativos.Controls.Add(ckbExpedicao);
+            gbAplicativos.Controls.Add(lbECF);
+            gbAplicativos.Controls.Add(cbECF);
+            gbAplicativos.Controls.Add(tbECF);
+            gbAplicativos.Controls.Add(pbECF);
+            gbAplicativos.Controls.Add(ckbECF);
+            gbAplicativos.Controls.Add(lbCrediario);
+            gbAplicativos.Controls.Add(cbCrediario);
+            gbAplicativos.Controls.Add(tbCrediario);
+            gbAplicativos.Controls.Add(pbCrediario);
+            gbAplicativos.Controls.Add(ckbCrediario);
+            gbAplicativos.Controls.Add(lbCheckout);
+            gbAplicativos.Controls.Add(cbCheckout);
+            gbAplicativos.Controls.Add(tbCheckout);
+            gbAplicativos.Controls.Add(pbCheckout);
+            gbAplicativos.Controls.Add(ckbCheckout);
+            gbAplicativos.Controls.Add(lbSiswproj);
+            gbAplicativos.Controls.Add(cbSiswproj);
+            gbAplicativos.Controls.Add(tbSiswproj);
+            gbAplicativos.Controls.Add(pbSiswproj);
+            gbAplicativos.Controls.Add(ckbSiswproj);
+            gbAplicativos.Controls.Add(lbTradewin);
+            gbAplicativos.Controls.Add(lbMasterEn);
+            gbAplicativos.Controls.Add(cbTradewinInstalacao);
+            gbAplicativos.Controls.Add(tbTradewinAtual);
+            gbAplicativos.Controls.Add(pbTradewin);
+            gbAplicativos.Controls.Add(ckbTradewin);
+            gbAplicativos.Controls.Add(cbMasterenInstalacao);
+            gbAplicativos.Controls.Add(tbMasterenAtual);
+            gbAplicativos.Controls.Add(pbMasterEn);
+            gbAplicativos.Controls.Add(ckbMasterEn);
+            gbAplicativos.Location = new Point(12, 63);
+            gbAplicativos.Name = "gbAplicativos";
+            gbAplicativos.Size = new Size(617, 374);
+            gbAplicativos.TabIndex = 6;
+            gbAplicativos.TabStop = false;
             // 
             // btMarcarTodos
             // 
@@ -896,8 +896,8 @@ namespace SetupERPGalraroFramework
             PainelDireita.PerformLayout();
             gbStatus.ResumeLayout(false);
             gbStatus.PerformLayout();
-            gbMasterEn.ResumeLayout(false);
-            gbMasterEn.PerformLayout();
+            gbAplicativos.ResumeLayout(false);
+            gbAplicativos.PerformLayout();
             ResumeLayout(false);
         }
         #endregion
@@ -908,7 +908,7 @@ namespace SetupERPGalraroFramework
         private Button btAnterior;
         private Panel PainelDireita;
         private Label lbDescricao;
-        private GroupBox gbMasterEn;
+        private GroupBox gbAplicativos;
         private ProgressBar pbMasterEn;
         private CheckBox ckbMasterEn;
         private Label lbAplicativo;

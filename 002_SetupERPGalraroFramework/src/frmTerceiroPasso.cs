@@ -656,8 +656,7 @@ namespace SetupERPGalraroFramework
                 {
                     //criar atalho para os aplicativos que estiverem marcados para instalar
 
-                    string shortcutName = $"{app.NomeAtalho}"; // Nome do atalho
-                    string shortcutPath = Path.Combine(folderPath, shortcutName + ".lnk");
+                    string shortcutPath = Path.Combine(folderPath, app.NomeAtalho + ".lnk");
 
                     // Sempre cria o atalho, mesmo que o arquivo EXE não exista ainda
                     string targetFilePath = app.DiretorioAplicativo + "\\" + app.NomeArquivo + ".exe";
@@ -675,7 +674,7 @@ namespace SetupERPGalraroFramework
                 }
             }
         }
-        private void btProximo_Click(object sender, EventArgs e)
+        private void btConcluido_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
