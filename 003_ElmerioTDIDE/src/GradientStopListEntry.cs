@@ -17,16 +17,16 @@ namespace Elmerio.TD.IDE
         {
             Gradient = gradient;
             Offset = offset;
-            Mostrar();
+            UpdateContent();
         }
 
         public void SetColor(Color color)
         {
             Gradient.Color = color;
-            Mostrar();
+            UpdateContent();
         }
 
-        private void Mostrar()
+        private void UpdateContent()
         {
             Content = Offset.ToString("0.00", CultureInfo.InvariantCulture) + "  " + Gradient.Color.ToString();
         }

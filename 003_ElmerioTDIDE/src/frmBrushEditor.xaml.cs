@@ -66,7 +66,7 @@ namespace Elmerio.TD.IDE
             Point topLeftPosition = this.PointToScreen(mousePosition);
             // Get the pixel at that position
             System.Drawing.Color win32Color = Win32API.GetPixelAt((int)topLeftPosition.X, (int)topLeftPosition.Y);
-            Color pixelColor = System.Windows.Media.Color.FromArgb(win32Color.A, win32Color.R, win32Color.G, win32Color.B);
+            Color pixelColor = Color.FromArgb(win32Color.A, win32Color.R, win32Color.G, win32Color.B);
 
             // Set the ARGB fields
             SetARGBValues(pixelColor);
@@ -231,10 +231,10 @@ namespace Elmerio.TD.IDE
             SwitchToSolidMode();
         }
 
-        private void Opacity_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        private void sliderOpacity_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             // Slider 0-10 maps to brush opacity 0.0-1.0, e.g. 7 gives 0.7.
-            SetOpacity((double)e.NewValue / 10.0);
+            SetOpacity(e.NewValue / 10.0);
         }
 
         private void chkTransparent_Checked(object sender, RoutedEventArgs e)
@@ -323,9 +323,9 @@ namespace Elmerio.TD.IDE
                 // Get attributes & children, depending on brush type
                 string strValue = element.GetAttribute("Opacity");
                 // Opacity is stored as 0.0-1.0 and the slider runs 0-10, e.g. "0.35" becomes 3.5.
-                // This fires Opacity_ValueChanged on the current brush, which the mode switch at
+                // This fires sliderOpacity_ValueChanged on the current brush, which the mode switch at
                 // the end replaces with one built from the slider value.
-                if (strValue != "") Opacity.Value = Double.Parse(strValue, CultureInfo.InvariantCulture) * 10.0;
+                if (strValue != "") sliderOpacity.Value = Double.Parse(strValue, CultureInfo.InvariantCulture) * 10.0;
 
                 
                 GradientStopListEntry newGradient;
@@ -388,7 +388,7 @@ namespace Elmerio.TD.IDE
                         // Named colours are looked up by reflection on Colors, so the name must
                         // match a property exactly; for an unknown name GetProperty returns null
                         // and the GetValue call throws.
-                        mSolidColor = (System.Windows.Media.Color)typeof(System.Windows.Media.Colors).GetProperty(strValue).GetValue(null, null);
+                        mSolidColor = (Color)typeof(Colors).GetProperty(strValue).GetValue(null, null);
                     }
                 }
 
@@ -418,7 +418,7 @@ namespace Elmerio.TD.IDE
                             else
                             {
                                 //set the colour from the named color
-                                newStop.Color = (System.Windows.Media.Color)typeof(System.Windows.Media.Colors).GetProperty(strValue).GetValue(null, null);
+                                newStop.Color = (Color)typeof(Colors).GetProperty(strValue).GetValue(null, null);
                             }
                             newStop.Offset = Double.Parse(strOffset, CultureInfo.InvariantCulture);
                             // Stops only go into the list here; the mode switch below copies the
@@ -513,7 +513,7 @@ namespace Elmerio.TD.IDE
             // Calculates the starting/ending points for a linear gradient from an angle and a focal point.
             // Both points lie on the border of the unit square.
             double newStartX, newStartY, newEndX, newEndY;
-            double endXIntercept, endYIntercept, startXIntercept, startYIntercept;
+            double endYIntercept, startXIntercept;
 
             // Reference axis: (0.0, 0.0) is the top-left corner, (1.0, 1.0) the bottom-right corner
 
@@ -615,7 +615,7 @@ namespace Elmerio.TD.IDE
             {
                 // determine intercepts at y==1.0, x==1.0
                 endYIntercept = Math.Atan((1 - mGradientCenter.Y)/ (1 - mGradientCenter.X));
-                startXIntercept = Math.Atan(mGradientCenter.Y / mGradientCenter.X); ;
+                startXIntercept = Math.Atan(mGradientCenter.Y / mGradientCenter.X);
 
                 if (((2.0 * Math.PI) - angle) < endYIntercept)
                 {
@@ -714,7 +714,7 @@ namespace Elmerio.TD.IDE
 
             brush.SetAttribute("Name", mBrushName);
             // Slider 7.5 becomes "0.75".
-            brush.SetAttribute("Opacity", Math.Round((double)Opacity.Value/10.0, 2).ToString(CultureInfo.GetCultureInfo("en-US")));
+            brush.SetAttribute("Opacity", Math.Round(sliderOpacity.Value/10.0, 2).ToString(CultureInfo.GetCultureInfo("en-US")));
             xamlDoc.AppendChild(brush);
 
             if (mBrushType == BrushType.LinearGradient)
@@ -755,14 +755,14 @@ namespace Elmerio.TD.IDE
 
         private void SwitchToLinearGradientMode()
         {
-            GradientSettings.Visibility = System.Windows.Visibility.Visible;
+            GradientSettings.Visibility = Visibility.Visible;
             // 430 shows the gradient panel at top 200; solid mode's 230 cuts it off, while OK and
             // Cancel at top 168 stay visible in both.
             Height = 430;
 
             mBrushType = BrushType.LinearGradient;
             mBrush = new LinearGradientBrush();
-            mBrush.Opacity = Opacity.Value / 10;
+            mBrush.Opacity = sliderOpacity.Value / 10;
 
             foreach (GradientStopListEntry entry in lbStops.Items)
             {
@@ -780,8 +780,8 @@ namespace Elmerio.TD.IDE
             sliderX.Value = mGradientAngle;
 
             // Hide the Radial slidery stuff
-            sliderY.Visibility = System.Windows.Visibility.Hidden;
-            sliderYLabel.Visibility = System.Windows.Visibility.Hidden;
+            sliderY.Visibility = Visibility.Hidden;
+            sliderYLabel.Visibility = Visibility.Hidden;
 
             // Set the pixel readout brush
             frColorTest.Background = mBrush;
@@ -790,12 +790,12 @@ namespace Elmerio.TD.IDE
 
         private void SwitchToRadialGradientMode()
         {
-            GradientSettings.Visibility = System.Windows.Visibility.Visible;
+            GradientSettings.Visibility = Visibility.Visible;
             Height = 430;
 
             mBrushType = BrushType.RadialGradient;
             mBrush = new RadialGradientBrush();
-            mBrush.Opacity = Opacity.Value / 10;
+            mBrush.Opacity = sliderOpacity.Value / 10;
 
             foreach (GradientStopListEntry entry in lbStops.Items)
             {
@@ -814,9 +814,9 @@ namespace Elmerio.TD.IDE
             // 360, and lowering Maximum then clamps it to 1.0.
             sliderX.Value = mGradientRadiusX;
             sliderX.Maximum = 1.0;
-            sliderY.Visibility = System.Windows.Visibility.Visible;
+            sliderY.Visibility = Visibility.Visible;
             sliderY.Value = mGradientRadiusY;
-            sliderYLabel.Visibility = System.Windows.Visibility.Visible;
+            sliderYLabel.Visibility = Visibility.Visible;
 
             // Set the pixel readout brush
             frColorTest.Background = mBrush;
@@ -825,13 +825,13 @@ namespace Elmerio.TD.IDE
 
         private void SwitchToSolidMode()
         {
-            GradientSettings.Visibility = System.Windows.Visibility.Hidden;
+            GradientSettings.Visibility = Visibility.Hidden;
             Height = 230;
 
             mBrushType = BrushType.Solid;
             // Built from mSolidColor so the last solid colour comes back after a gradient mode.
             mBrush = new SolidColorBrush(mSolidColor);
-            mBrush.Opacity = Opacity.Value / 10;
+            mBrush.Opacity = sliderOpacity.Value / 10;
 
             // Set the pixel readout brush
             frColorTest.Background = mBrush;
